@@ -6,8 +6,7 @@ namespace SoltaLix.Utilities
 {
     /// <summary>
     /// Static helper that styles every data-entry form the same way. It keeps the user's button
-    /// rights and the search panel width in static fields, so those values carry over from one call
-    /// to the next.
+    /// rights in a static field, so a rights-aware call hands them to the styling call it makes.
     /// </summary>
     public static class FormBgSettings
     {
@@ -39,6 +38,7 @@ namespace SoltaLix.Utilities
             int formTitleWidth = 0;
             int formTitleHeight = 0;
             int titleBarHeight = 0;
+            int pnlSearchWidth = 0;
 
             // Same grey-blue used as the form background everywhere. Colours 240,240,240 below are
             // the input and tab background.
@@ -358,16 +358,14 @@ namespace SoltaLix.Utilities
                         ctl.Top = titleBarHeight + 13;
                         ctl.BackColor = Color.FromArgb(176, 199, 213);
                         ctl.Width = objForm.Width - 20;
-                        // Stored in a static field so that PNLMAIN can take the same width. The
-                        // value is not cleared between calls, so a nonzero width from an earlier
-                        // form stays in effect when the current form has no search panel.
+                        // Stored so that PNLMAIN can take the same width.
                         pnlSearchWidth = ctl.Width;
                         ctl.Left = 10;
                     }
                     else if (ctl.Name.ToUpper() == "PNLMAIN")
                     {
-                        // The fallback applies only while no width has been stored yet. It uses
-                        // the same 10 px side margins.
+                        // The fallback applies when the form has no search panel. It uses the
+                        // same 10 px side margins.
                         if (pnlSearchWidth == 0)
                         {
                             pnlSearchWidth = objForm.Width - 20;
@@ -789,7 +787,7 @@ namespace SoltaLix.Utilities
         }
         public static void SetBg(Form objForm, string strCaption, string UserModuleRight, byte LangID)
         {
-            ResetButtonStatus();
+            EnableDisableButtons(UserRightsMgmt.UserRights(UserModuleRight));
             ToReset = false;
             SetBg(objForm, strCaption, LangID);
         }
@@ -820,7 +818,6 @@ namespace SoltaLix.Utilities
         /// </summary>
         private static bool[] ButtonUserRights = new bool[] { true, true, true, true };
         private static bool ToReset = true;
-        private static int pnlSearchWidth = 0;
 
         ///Resetting Mandatory Fields Starts
         public static void SetMandatoryFields(Form objForm, PaintEventArgs e)
