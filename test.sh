@@ -8,5 +8,5 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! /usr/bi
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb xauth python3-aiosmtpd openssl
 fi
 dotnet build tests -c Release
-xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+timeout 900 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/bin/Release/net48/SoltaLix.Utilities.Tests.dll
