@@ -8,5 +8,6 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! /usr/bi
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb xauth python3-aiosmtpd openssl
 fi
 dotnet build tests -c Release
+dotnet build example -c Release
 timeout 900 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/bin/Release/net48/SoltaLix.Utilities.Tests.dll
