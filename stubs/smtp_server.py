@@ -7,7 +7,8 @@ Prints "ready" once it listens, and stops when its standard input closes.
 
 Usage: /usr/bin/python3 stubs/smtp_server.py PORT USER PASSWORD MAILDIR
 """
-import os, ssl, subprocess, sys, tempfile
+import os, ssl, subprocess, sys, tempfile, warnings
+warnings.simplefilter("ignore", DeprecationWarning)
 from aiosmtpd.controller import Controller
 from aiosmtpd.handlers import Mailbox
 from aiosmtpd.smtp import AuthResult, LoginPassword
