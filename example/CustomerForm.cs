@@ -14,6 +14,7 @@ namespace Example
     {
         // Hex rights code: create, modify, delete, print/search.
         private const string RightsCode = "F";
+        private static readonly bool[] Rights = UserRightsMgmt.UserRights(RightsCode);
 
         private readonly CollapsiblePanel pnlSearch = new CollapsiblePanel { Name = "pnlSearch", Height = 60 };
         private readonly Panel pnlMain = new Panel { Name = "pnlMain" };
@@ -57,12 +58,12 @@ namespace Example
                 cities.Rows.Add("Delhi", 2);
                 ComboUtils.FillComboBox(cboCity, cities, true, "Name", "ID");
             };
-            btnAddNew.Click += (s, e) => FormNavigation.EnableEditing(this, true, UserRightsMgmt.UserRights(RightsCode));
-            btnSave.Click += (s, e) => FormNavigation.EnableEditing(this, false, UserRightsMgmt.UserRights(RightsCode));
+            btnAddNew.Click += (s, e) => FormNavigation.EnableEditing(this, true, Rights);
+            btnSave.Click += (s, e) => FormNavigation.EnableEditing(this, false, Rights);
             btnCancel.Click += (s, e) =>
             {
                 FormNavigation.ClearControls(pnlMain.Controls);
-                FormNavigation.EnableEditing(this, false, UserRightsMgmt.UserRights(RightsCode));
+                FormNavigation.EnableEditing(this, false, Rights);
             };
             txtAmount.KeyPress += (s, e) => NumChecking.HandleKeyPressForFloatDecimal(txtAmount, e, txtAmount.Text, 2);
             Paint += (s, e) => FormBgSettings.SetMandatoryFields(this, e);
