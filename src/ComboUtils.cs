@@ -64,7 +64,7 @@ namespace SoltaLix.Utilities
 
 
             //For Binding DataViewManager
-            if (obj.GetType().BaseType.ToString() == "System.Data.DataViewManager")
+            if (obj.GetType().ToString() == "System.Data.DataViewManager")
             {
 
                 cmb.DisplayMember = dispField;
@@ -175,7 +175,7 @@ namespace SoltaLix.Utilities
 
             }
 
-            if (obj.GetType().BaseType.ToString() == "System.Data.DataViewManager")
+            if (obj.GetType().ToString() == "System.Data.DataViewManager")
             {
                 lb.DataSource = obj;
 
@@ -236,7 +236,7 @@ namespace SoltaLix.Utilities
 
             }
 
-            if (obj.GetType().BaseType.ToString() == "System.Data.DataViewManager")
+            if (obj.GetType().ToString() == "System.Data.DataViewManager")
             {
                 lb.DataSource = obj;
 
@@ -304,7 +304,8 @@ namespace SoltaLix.Utilities
                 }
 
             }
-            string text = cbo.Text;
+            // After a first completion the box text already begins with the prefix.
+            string text = cbo.Text.StartsWith(prefix) ? cbo.Text.Substring(prefix.Length) : cbo.Text;
 
             // find the first item in the collection that starts with the same text as the one the user is typing
             int matchindex = cbo.FindString(prefix + text);
@@ -526,7 +527,7 @@ namespace SoltaLix.Utilities
                 {
                     //Compare the item's ID with the passed ID as long values
 
-                    if (Convert.ToInt64(((System.Data.DataRowView)(chkLst.Items[i])).DataView[i][1]) == Convert.ToInt64(arrIDs[j]))
+                    if (Convert.ToInt64(((System.Data.DataRowView)(chkLst.Items[i]))[chkLst.ValueMember]) == Convert.ToInt64(arrIDs[j]))
                     {
                         chkLst.SetItemChecked(i, true);
                         break;

@@ -76,6 +76,10 @@ namespace SoltaLix.Utilities.Tests
             ComboUtils.FillComboBox(colours, Enum.GetValues(typeof(Colour)), false, "", "");
             Assert.Equal(new object[] { Colour.Red, Colour.Green }, new[] { colours.Items[0], colours.Items[1] });
             Assert.Equal(-1, colours.SelectedIndex);
+
+            ComboBox managed = OnForm(new ComboBox());
+            ComboUtils.FillComboBox(managed, set.DefaultViewManager, false, "", "");
+            Assert.Same(set.DefaultViewManager, managed.DataSource);
         }
 
         [Fact]
@@ -88,6 +92,10 @@ namespace SoltaLix.Utilities.Tests
             list.SelectedIndex = 2;
             Assert.Equal("Agra", list.Text);
             Assert.Equal(3, list.SelectedValue);
+
+            ListBox managed = OnForm(new ListBox());
+            ComboUtils.FillListBox(managed, set.DefaultViewManager, false, "", "");
+            Assert.Same(set.DefaultViewManager, managed.DataSource);
         }
 
         [Fact]
@@ -103,6 +111,18 @@ namespace SoltaLix.Utilities.Tests
             Assert.Equal("", ComboUtils.GetIDStringFromChkList(list));
             ComboUtils.CheckAllItems(list, true);
             Assert.Equal("1, 2, 3", ComboUtils.GetIDStringFromChkList(list));
+
+            // The ID is the first column here.
+            CheckedListBox idFirst = OnForm(new CheckedListBox());
+            ComboUtils.FillCheckListBox(idFirst, Cities().DefaultView.ToTable(false, "ID", "Name"), true, "Name", "ID");
+            ComboUtils.CheckItemsInListBoxByIDs(idFirst, "3");
+            Assert.Equal("3", ComboUtils.GetIDStringFromChkList(idFirst));
+
+            DataSet set = new DataSet();
+            set.Tables.Add(Cities());
+            CheckedListBox managed = OnForm(new CheckedListBox());
+            ComboUtils.FillCheckListBox(managed, set.DefaultViewManager, false, "", "");
+            Assert.Same(set.DefaultViewManager, managed.DataSource);
         }
 
         [Fact]
@@ -147,6 +167,10 @@ namespace SoltaLix.Utilities.Tests
             ComboBox cbo = OnForm(new ComboBox());
             cbo.Items.AddRange(new object[] { "ORD-001", "INV-001", "INV-002" });
             Press(cbo, "00", Keys.D0, "INV-");
+            Assert.Equal("INV-001", cbo.Text);
+            Assert.Equal(6, cbo.SelectionStart);
+            // The next key: the text now begins with the prefix.
+            Press(cbo, "INV-00", Keys.D0, "INV-");
             Assert.Equal("INV-001", cbo.Text);
             Assert.Equal(6, cbo.SelectionStart);
 
