@@ -484,27 +484,27 @@ namespace SoltaLix.Utilities
             {
                 if (digits == 4)
                 {
-                    decimal decimalVal = Convert.ToDecimal(expression);
+                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
                     retVal = decimalVal.ToString("0.0000");
                 }
                 else if (digits == 3)
                 {
-                    decimal decimalVal = Convert.ToDecimal(expression);
+                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
                     retVal = decimalVal.ToString("0.000");
                 }
                 else if (digits == 2)
                 {
-                    decimal decimalVal = Convert.ToDecimal(expression);
+                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
                     retVal = decimalVal.ToString("0.00");
                 }
                 else if (digits == 1)
                 {
-                    decimal decimalVal = Convert.ToDecimal(expression);
+                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
                     retVal = decimalVal.ToString("0.0");
                 }
                 else if (digits == 0)
                 {
-                    retVal = Convert.ToDecimal(expression).ToString("0");
+                    retVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo).ToString("0");
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -100,6 +101,19 @@ namespace SoltaLix.Utilities.Tests
                 NumChecking.GetFormattedValue(2.345m, 1), NumChecking.GetFormattedValue(2.345m, 0), NumChecking.GetFormattedValue(2.345m, 7),
                 NumChecking.GetFormattedValue("two", 2)
             });
+            Assert.Equal(new[] { "1000.00", "-5.00" }, new[] { NumChecking.GetFormattedValue("1e3", 2), NumChecking.GetFormattedValue("(5)", 2) });
+
+            // A comma-decimal culture still reads the dot as the decimal point.
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("2,50", NumChecking.GetFormattedValue("2.5", 2));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
