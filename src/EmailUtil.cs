@@ -17,20 +17,22 @@ namespace SoltaLix.Utilities
             string TheSmtp = ConfigurationSettings.AppSettings["Smtp"].ToString();
             string ThePort = ConfigurationSettings.AppSettings["Port"].ToString();
 
-            MailMessage MyMail = new MailMessage();
-            SmtpClient MyClient = new SmtpClient(TheSmtp);
-            MyMail.From = new MailAddress(TheEmail);
+            using (MailMessage MyMail = new MailMessage())
+            using (SmtpClient MyClient = new SmtpClient(TheSmtp))
+            using (Attachment MailAttachment = new Attachment(Attachment))
+            {
+                MyMail.From = new MailAddress(TheEmail);
 
-            MyMail.To.Add(ToMail);
-            MyMail.Subject = Subject;
-            MyMail.Body = Body;
-            Attachment MailAttachment = new Attachment(Attachment);
-            MyMail.Attachments.Add(MailAttachment);
+                MyMail.To.Add(ToMail);
+                MyMail.Subject = Subject;
+                MyMail.Body = Body;
+                MyMail.Attachments.Add(MailAttachment);
 
-            MyClient.Port = Convert.ToInt32(ThePort);
-            MyClient.Credentials = new NetworkCredential(TheEmail, ThePassword);
-            MyClient.EnableSsl = true;
-            MyClient.Send(MyMail);
+                MyClient.Port = Convert.ToInt32(ThePort);
+                MyClient.Credentials = new NetworkCredential(TheEmail, ThePassword);
+                MyClient.EnableSsl = true;
+                MyClient.Send(MyMail);
+            }
         }
 
         public static void ExportToPDF(ReportViewer rptView, string FileName)
@@ -50,8 +52,14 @@ namespace SoltaLix.Utilities
             byte[] byteViewerPdf = rptView.LocalReport.Render("PDF", null, out mimeType, out encoding, out extension, out streamIds, out warnings);
 
             FileStream Fstream = File.Create(FileName);
-            Fstream.Write(byteViewerPdf, 0, byteViewerPdf.Length);
-            Fstream.Close();
+            try
+            {
+                Fstream.Write(byteViewerPdf, 0, byteViewerPdf.Length);
+            }
+            finally
+            {
+                Fstream.Close();
+            }
         }
 
 

@@ -57,6 +57,8 @@ namespace SoltaLix.Utilities.Tests
             {
                 Stop(server);
             }
+            // SendMail has let go of the attachment.
+            File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
 
             string[] messages = Directory.GetFiles(Path.Combine(maildir, "new"));
             Assert.Single(messages);
@@ -83,6 +85,7 @@ namespace SoltaLix.Utilities.Tests
             {
                 Stop(server);
             }
+            File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
             Assert.Empty(Directory.GetFiles(Path.Combine(maildir, "new")));
         }
 
