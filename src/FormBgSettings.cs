@@ -507,10 +507,7 @@ namespace SoltaLix.Utilities
                         _ctl.Height = 26;
                         _ctl.Top = ctl.Height - _ctl.Height - 5;
                         _ctl.BackgroundImage = ImageResource.btnLoadMore;
-                        // This uses the container's Right, which includes the container's own
-                        // Left, not just its Width. Example: Left 10 and width 760 give Right 770,
-                        // so the button sits at 639.
-                        _ctl.Left = ctl.Right - _ctl.Width - 30;
+                        _ctl.Left = ctl.Width - _ctl.Width - 30;
                     }
                     else if (_ctl.Name.ToUpper().StartsWith("BTNPOP"))
                     {
