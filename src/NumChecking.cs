@@ -6,8 +6,8 @@ namespace SoltaLix.Utilities
 {
     /// <summary>
     /// Keystroke filters and number helpers. Setting e.Handled to true drops the typed key, and
-    /// leaving it false lets it through. 13 is Enter and 8 is Backspace. The parsers use the
-    /// invariant culture, so the decimal point is always '.'.
+    /// leaving it false lets it through. The parsers use the invariant culture, so the decimal
+    /// point is always '.'.
     /// </summary>
     public static class NumChecking
     {
@@ -46,10 +46,10 @@ namespace SoltaLix.Utilities
         public static void HandleKeyPressForFloat(KeyPressEventArgs e)
         {
             //do nothing for enter key
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 return;
             // Accepts digits, Backspace and '.'. A second '.' is not blocked in this overload.
-            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                 e.Handled = true;
         }
 
@@ -60,7 +60,7 @@ namespace SoltaLix.Utilities
         public static void HandleKeyPressForFloat(KeyPressEventArgs e, string txt)
         {
             //do nothing for enter key
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 return;
             if (e.KeyChar == '-')
             {
@@ -115,7 +115,7 @@ namespace SoltaLix.Utilities
             }
             else
             {
-                if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                     e.Handled = true;
             }
         }
@@ -129,9 +129,9 @@ namespace SoltaLix.Utilities
         public static void HandleKeyPressForFloatDecimal(KeyPressEventArgs e, string txt, int intDigits)
         {
             //do nothing for enter key
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 return;
-            if (e.KeyChar == 8)
+            if (e.KeyChar == (char)Keys.Back)
                 return;
             if (e.KeyChar == '-')
             {
@@ -196,7 +196,7 @@ namespace SoltaLix.Utilities
                         }
                         else
                         {
-                            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                             {
                                 e.Handled = true;
                                 return;
@@ -210,7 +210,7 @@ namespace SoltaLix.Utilities
                     }
                     else
                     {
-                        if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         {
                             e.Handled = true;
                             return;
@@ -224,7 +224,7 @@ namespace SoltaLix.Utilities
                 }
                 else
                 {
-                    if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                    if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                         e.Handled = true;
                 }
             }
@@ -308,7 +308,7 @@ namespace SoltaLix.Utilities
         public static void HandleKeyPressForFloat(KeyPressEventArgs e, string txt, bool AllowNegative, int intDigits, int SelStart)
         {
             //do nothing for enter key
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 return;
 
             // SelStart is the caret position. It decides whether the fraction-digit cap applies.
@@ -367,14 +367,14 @@ namespace SoltaLix.Utilities
                             // The cap applies only when the caret is after the dot. With "12.34",
                             // intDigits 2 and SelStart 1, a digit is accepted; at SelStart 5 it is
                             // dropped. Backspace is exempt.
-                            if (txt.IndexOf('.') < SelStart && txt.Substring(txt.IndexOf('.') + 1).Length >= intDigits && e.KeyChar != 8) //Handle Key Backspace
+                            if (txt.IndexOf('.') < SelStart && txt.Substring(txt.IndexOf('.') + 1).Length >= intDigits && e.KeyChar != (char)Keys.Back) //Handle Key Backspace
                             {
                                 e.Handled = true;
                                 return;
                             }
                             else
                             {
-                                if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                                if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                                 {
                                     e.Handled = true;
                                     return;
@@ -388,7 +388,7 @@ namespace SoltaLix.Utilities
                         }
                         else
                         {
-                            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                             {
                                 e.Handled = true;
                                 return;
@@ -403,7 +403,7 @@ namespace SoltaLix.Utilities
                     else
                     {
 
-                        if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8 && e.KeyChar != '.')
+                        if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                             e.Handled = true;
                     }
 
@@ -417,11 +417,11 @@ namespace SoltaLix.Utilities
         public static void HandleKeyPressForInteger(KeyPressEventArgs e)
         {
             //do nothing for enter key
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 return;
 
             // Only digits and Backspace pass; '-' and '.' are dropped.
-            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != 8)
+            if (!(Char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back)
                 e.Handled = true;
         }
 
