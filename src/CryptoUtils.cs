@@ -7,18 +7,12 @@ namespace SoltaLix.Utilities
     {
         internal static string EncryptString(string  strToEncrypt)
         {
-            byte[] byt = System.Text.Encoding.ASCII.GetBytes(strToEncrypt);
-
-            string encryptedConnectionString = Convert.ToBase64String(byt);
-            return (encryptedConnectionString);
+            return Convert.ToBase64String(Encoding.ASCII.GetBytes(strToEncrypt));
         }
 
         internal static string DecryptString(string strToDecrypt)
         {
-            byte[] byt = Convert.FromBase64String(strToDecrypt);
-            string connectionString = System.Text.Encoding.ASCII.GetString(byt);
-            return (connectionString);
-
+            return Encoding.ASCII.GetString(Convert.FromBase64String(strToDecrypt));
         }
     }
 }

@@ -13,34 +13,28 @@ namespace SoltaLix.Utilities
     {
         public static bool IsNumeric(object Expression)
         {
-            bool isNum;
             double retNum;
 
             // NumberStyles.Any also accepts currency symbols, thousands separators, parentheses
             // and exponents, so "1,234.5" and "(5)" count as numeric. Null becomes "" and returns
             // false.
-            isNum = Double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
-            return isNum;
+            return Double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
         }
 
         public static bool IsWholeNumber(object Expression)
         {
-            bool isNum;
             UInt16 retNum;
 
             // The value must fit 0..65535, so "70000" returns false. A zero fraction is allowed:
             // "5.0" returns true, but "5.5" returns false.
-            isNum = UInt16.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
-            return isNum;
+            return UInt16.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
         }
         public static bool IsInteger(object Expression)
         {
-            bool isNum;
             int retNum;
 
             // Same rules as above, within the Int32 range.
-            isNum = int.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
-            return isNum;
+            return int.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
         }
 
         public static void HandleKeyPressForFloat(KeyPressEventArgs e)
@@ -484,23 +478,19 @@ namespace SoltaLix.Utilities
             {
                 if (digits == 4)
                 {
-                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
-                    retVal = decimalVal.ToString("0.0000");
+                    retVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo).ToString("0.0000");
                 }
                 else if (digits == 3)
                 {
-                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
-                    retVal = decimalVal.ToString("0.000");
+                    retVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo).ToString("0.000");
                 }
                 else if (digits == 2)
                 {
-                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
-                    retVal = decimalVal.ToString("0.00");
+                    retVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo).ToString("0.00");
                 }
                 else if (digits == 1)
                 {
-                    decimal decimalVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo);
-                    retVal = decimalVal.ToString("0.0");
+                    retVal = Decimal.Parse(Convert.ToString(expression, CultureInfo.InvariantCulture), NumberStyles.Any, NumberFormatInfo.InvariantInfo).ToString("0.0");
                 }
                 else if (digits == 0)
                 {
