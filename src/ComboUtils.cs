@@ -527,7 +527,7 @@ namespace SoltaLix.Utilities
                 {
                     //Compare the item's ID with the passed ID as long values
 
-                    if (Convert.ToInt64(((System.Data.DataRowView)(chkLst.Items[i]))[chkLst.ValueMember]) == Convert.ToInt64(arrIDs[j]))
+                    if (Convert.ToInt64(((System.Data.DataRowView)(chkLst.Items[i]))[chkLst.ValueMember]) == arrIDs[j])
                     {
                         chkLst.SetItemChecked(i, true);
                         break;

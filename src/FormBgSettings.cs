@@ -98,7 +98,7 @@ namespace SoltaLix.Utilities
                     ctl.Font = new Font("Calibri", 11, FontStyle.Bold);
                     // Convert.ToString turns a null Tag into an empty string, so a text box
                     // without a Tag is uppercased. Only a Tag containing "*" keeps mixed case.
-                    if (!Convert.ToString(((TextBox)ctl).Tag).Contains("*"))
+                    if (!Convert.ToString(ctl.Tag).Contains("*"))
                     {
                         ((TextBox)ctl).CharacterCasing = CharacterCasing.Upper;
                     }
@@ -108,7 +108,7 @@ namespace SoltaLix.Utilities
                     if (ctl.Name == "lblFormCaption")
                     {
                         ctl.Top = 4;
-                        ((Label)ctl).AutoSize = true;
+                        ctl.AutoSize = true;
                         ctl.Text = strCaption;
 
                         // Width is read while AutoSize is still on, with the old font. It is then
@@ -120,25 +120,25 @@ namespace SoltaLix.Utilities
                         // including 1 from the short overloads, falls through to Calibri.
                         if (LangID == 0) //Bengali
                         {
-                            ((Label)ctl).AutoSize = false;
+                            ctl.AutoSize = false;
                             ctl.Width = txtWidth + 20;
-                            ((Label)ctl).Height = 16;
+                            ctl.Height = 16;
                             ctl.Font = new Font("Shruti", 9, FontStyle.Bold);
                             ctl.Height = 16;
                         }
                         else if (LangID == 2)// Hindi
                         {
-                            ((Label)ctl).AutoSize = false;
+                            ctl.AutoSize = false;
                             ctl.Width = txtWidth + 20;
-                            ((Label)ctl).Height = 16;
+                            ctl.Height = 16;
                             ctl.Font = new Font("Mangal", 9, FontStyle.Bold);
                             ctl.Height = 16;
                         }
                         else if (LangID == 3)// Hindi
                         {
-                            ((Label)ctl).AutoSize = false;
+                            ctl.AutoSize = false;
                             ctl.Width = txtWidth + 20;
-                            ((Label)ctl).Height = 16;
+                            ctl.Height = 16;
                             ctl.Font = new Font("Vrinda", 9, FontStyle.Bold);
                             ctl.Height = 16;
                         }
@@ -332,12 +332,12 @@ namespace SoltaLix.Utilities
                 // styled like a panel.
                 if (ctl is System.Windows.Forms.TabControl)
                 {
-                    ((System.Windows.Forms.TabControl)ctl).BackColor = Color.FromArgb(240, 240, 240);
-                    foreach (Control _ctl in ((System.Windows.Forms.TabControl)ctl).Controls)
+                    ctl.BackColor = Color.FromArgb(240, 240, 240);
+                    foreach (Control _ctl in ctl.Controls)
                     {
                         if (_ctl is System.Windows.Forms.TabPage)
                         {
-                            ((System.Windows.Forms.TabPage)_ctl).BackColor = Color.FromArgb(240, 240, 240);
+                            _ctl.BackColor = Color.FromArgb(240, 240, 240);
                             SetControlsInPanel(_ctl, LangID);
                         }
                     }
@@ -733,7 +733,7 @@ namespace SoltaLix.Utilities
                 else if (_ctl is TabControl)
                 {
                     _ctl.BackColor = Color.FromArgb(240, 240, 240);
-                    foreach (Control ctl1 in ((TabControl)_ctl).Controls)
+                    foreach (Control ctl1 in _ctl.Controls)
                     {
                         if (ctl1 is System.Windows.Forms.TabPage)
                         {
@@ -848,7 +848,7 @@ namespace SoltaLix.Utilities
                         // TabPage derives from Panel, so fields on tab pages are covered too.
                         if (ctl is System.Windows.Forms.Panel)
                         {
-                            using (Graphics g = ((System.Windows.Forms.Panel)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.Red))
                                 {
@@ -861,7 +861,7 @@ namespace SoltaLix.Utilities
                         }
                         else if (ctl is System.Windows.Forms.GroupBox)
                         {
-                            using (Graphics g = ((System.Windows.Forms.GroupBox)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.Red))
                                 {
@@ -874,7 +874,7 @@ namespace SoltaLix.Utilities
                     {
                         if (ctl is System.Windows.Forms.Panel)
                         {
-                            using (Graphics g = ((System.Windows.Forms.Panel)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 // The same rectangle, painted in the input grey, erases a red
                                 // frame drawn on an earlier paint.
@@ -886,7 +886,7 @@ namespace SoltaLix.Utilities
                         }
                         else if (ctl is System.Windows.Forms.GroupBox)
                         {
-                            using (Graphics g = ((System.Windows.Forms.GroupBox)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.FromArgb(240, 240, 240)))
                                 {
@@ -904,7 +904,7 @@ namespace SoltaLix.Utilities
                     {
                         if (ctl is System.Windows.Forms.Panel)
                         {
-                            using (Graphics g = ((System.Windows.Forms.Panel)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.Red))
                                 {
@@ -914,7 +914,7 @@ namespace SoltaLix.Utilities
                         }
                         else if (ctl is System.Windows.Forms.GroupBox)
                         {
-                            using (Graphics g = ((System.Windows.Forms.GroupBox)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.Red))
                                 {
@@ -927,7 +927,7 @@ namespace SoltaLix.Utilities
                     {
                         if (ctl is System.Windows.Forms.Panel)
                         {
-                            using (Graphics g = ((System.Windows.Forms.Panel)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.FromArgb(240, 240, 240)))
                                 {
@@ -937,7 +937,7 @@ namespace SoltaLix.Utilities
                         }
                         else if (ctl is System.Windows.Forms.GroupBox)
                         {
-                            using (Graphics g = ((System.Windows.Forms.GroupBox)ctl).CreateGraphics())
+                            using (Graphics g = ctl.CreateGraphics())
                             {
                                 using (Brush br = new SolidBrush(Color.FromArgb(240, 240, 240)))
                                 {
@@ -949,7 +949,7 @@ namespace SoltaLix.Utilities
                 }
                 else if (_ctl is System.Windows.Forms.TabControl)
                 {
-                    foreach (Control ctl1 in ((System.Windows.Forms.TabControl)_ctl).Controls)
+                    foreach (Control ctl1 in _ctl.Controls)
                     {
                         if (ctl1 is System.Windows.Forms.TabPage)
                         {

@@ -282,13 +282,11 @@ namespace SoltaLix.Utilities
                 }
                 else if (c.GetType() == typeof(GroupBox))
                 {
-                    GroupBox gpb = ((GroupBox)c);
-                    ClearControls(gpb.Controls);
+                    ClearControls(c.Controls);
                 }
                 else if (c.GetType() == typeof(TabControl))
                 {
-                    TabControl tabControl = ((TabControl)c);
-                    foreach (TabPage tabPage in tabControl.TabPages)
+                    foreach (TabPage tabPage in ((TabControl)c).TabPages)
                     {
                         ClearControls(tabPage.Controls);
                     }
