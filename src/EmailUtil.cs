@@ -45,7 +45,7 @@ namespace SoltaLix.Utilities
 
             Warning[] warnings;
             string[] streamIds;
-            string mimeType = "PDF";
+            string mimeType;
             string encoding;
             string extension;
 

@@ -805,7 +805,7 @@ namespace SoltaLix.Utilities
         /// </summary>
         private static void ResetButtonStatus()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < ButtonUserRights.Length; i++)
             {
                 ButtonUserRights[i] = true;
             }
